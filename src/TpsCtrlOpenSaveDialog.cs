@@ -88,6 +88,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 				this._LoadImages();
 				this._CreateAndPosCmdBar();
 				this._CreateAndPosListview();
+				this._CreateContextMenu();
 				this._CreateToolBarAndFilterCombo();
 				this._CreateTextBox();
 
@@ -333,10 +334,11 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			try
 			{
 				// Only one alphapad is open at a time. A second request while one is showing is
-				// ignored, including its text target.
+				// ignored, and the open pad keeps its text target.
 				if (this._alphapad == null)
 				{
 					this._alphapad = new AlphaPad();
+					this._alphapad.Tag = this._textTarget;
 
 					this._alphapad.SelectedText = defaultText;
 					if (alphaPadCaption.Trim() != string.Empty)
@@ -489,10 +491,9 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 							{
 								DRAVEVIO.Robotics.Tps.Windows.Forms.ListViewItem newItem = new DRAVEVIO.Robotics.Tps.Windows.Forms.ListViewItem(dclInfo[i].Name);
 								string tmpExt = null;
-								// The extension starts at the first dot, e.g. "a.b.mod" gives
-								// ".b.mod". That does not match any icon case, so it gets the
-								// generic document image.
-								int index = dclInfo[i].Name.IndexOf('.');
+								// The extension starts at the last dot, e.g. "a.b.mod" gives
+								// ".mod".
+								int index = dclInfo[i].Name.LastIndexOf('.');
 								if (index == -1)
 									tmpExt = "";
 								else
@@ -679,16 +680,16 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 					switch (devInfo.Type)
 					{
 						case StorageDeviceType.CdDvdDisc:
-							nIndex = 13;
+							nIndex = 12;
 							break;
 
                         case StorageDeviceType.Local:
                         case StorageDeviceType.NetworkDomainStorage:
-							nIndex = 14;
+							nIndex = 13;
 							break;
 
 						case StorageDeviceType.Network:
-							nIndex = 15;
+							nIndex = 14;
 							break;
 					
 						default:
@@ -974,7 +975,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						if (this._directoryNameOk(this._alphapad.SelectedText))
 						{
 							// depends on which textbox
-							switch (this._textTarget)
+							switch ((AlphapadTextTargets)this._alphapad.Tag)
 							{
 								case AlphapadTextTargets.FileNameTextBox:
 									this._textBox.Text = this._alphapad.SelectedText;
@@ -1426,8 +1427,6 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 				DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem mi = new DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem();
 
 				mi.Text = this._tpsRM.GetString("COMMON_TXT_FDLGCMDRENAME");
-				// Rename is created disabled, and nothing shown enables it.
-				mi.Enabled = false;
 				mi.Click += new EventHandler(this._OnRenameClick);
 				this._cntxMenu.MenuItems.Add(mi);
 
