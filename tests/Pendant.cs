@@ -70,7 +70,7 @@ namespace Tests
 		/// <summary>Presses a mouse button on the list's row of an item.</summary>
 		public void Click(string item, MouseButtons button = MouseButtons.Left)
 		{
-			int row = this.List.Items.FindIndex(i => i.Text == item);
+			int row = this.List.Items.IndexOf(this.List.Items.First(i => i.Text == item));
 			int y = (this.List.View == View.Details ? 22 : 0) + row * 22 + 11;
 			Pendant.Call(this.List, "OnMouseDown", new MouseEventArgs(button, 1, 40, y, 0));
 		}

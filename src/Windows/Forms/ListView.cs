@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,7 +10,7 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
 	public class ListView : Control
 	{
 		private const int RowHeight = 22;
-		private List<ListViewItem> _items = new List<ListViewItem>();
+		private ListViewItemCollection _items;
 		private ColumnHeaderCollection _columns = new ColumnHeaderCollection();
 		private View _view = View.Details;
 		private ImageList _smallImageList = null;
@@ -30,6 +29,7 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
 		/// </summary>
 		public ListView() : base()
 		{
+			this._items = new ListViewItemCollection(this);
 			this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer | ControlStyles.ResizeRedraw, true);
 			this.BackColor = SystemColors.Window;
 			this._scrollBar.Dock = DockStyle.Right;
@@ -41,7 +41,7 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
 		/// <summary>
 		/// Gets the items.
 		/// </summary>
-		public List<ListViewItem> Items
+		public ListViewItemCollection Items
 		{
 			get
 			{
@@ -146,7 +146,7 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
 		}
 
 		/// <summary>
-		/// Fits the scroll bar to the items and repaints.
+		/// Fits the scroll bar to the items, scrolls to the top and repaints.
 		/// </summary>
 		/// <param name="levent">Layout event.</param>
 		protected override void OnLayout(LayoutEventArgs levent)
@@ -157,7 +157,8 @@ namespace DRAVEVIO.Robotics.Tps.Windows.Forms
 				this._scrollBar.Visible = this._items.Count > rows;
 				this._scrollBar.LargeChange = rows;
 				this._scrollBar.Maximum = Math.Max(0, this._items.Count - 1);
-				this._scrollBar.Value = Math.Max(0, Math.Min(this._scrollBar.Value, this._items.Count - rows));
+				// a new listing starts at its top
+				this._scrollBar.Value = 0;
 				base.OnLayout(levent);
 				this.Invalidate();
 			}
