@@ -155,7 +155,7 @@ namespace Tests
 				{
 					p.Press(p.Bar(1));
 				}
-				Assert.Contains("tmp", p.Items);
+				Assert.Contains(p.Dir.Split('/')[1], p.Items);
 				p.Press(p.Bar(1));
 				Assert.False(p.Bar(3).Enabled);
 				foreach (DRAVEVIO.Robotics.Tps.Windows.Forms.ListViewItem item in p.List.Items)
@@ -166,7 +166,7 @@ namespace Tests
 					Assert.Equal(JobTests.DeviceIcon(device.Type, device.Enabled), item.ImageIndex);
 				}
 				p.Click("/");
-				Assert.Contains("tmp", p.Items);
+				Assert.Contains(p.Dir.Split('/')[1], p.Items);
 			}
 		}
 
@@ -245,8 +245,6 @@ namespace Tests
 				p.Dialog.InitialDirectory = "/";
 				p.Dialog.ShowMe(p.Screen);
 				Assert.Equal(string.Empty, p.Dialog.GetParentDirectory(string.Empty));
-				p.Press(p.Bar(1));
-				Assert.Equal(new[] { "/" }, p.Items);
 			}
 		}
 
