@@ -777,6 +777,11 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						}
 					}
 				}
+				else
+				{
+					// without a filter every file passes, but the directory mode lists folders only
+					isFileTypeOfFilterType = (this._mode != TpsCtrlOpenSaveDialogModes.OpenDirectoryMode);
+				}
 			}
 			catch (Exception ex)
 			{
@@ -1548,7 +1553,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 				this._xBias = 4 + img.Width + this._borderWidth;
 
 				// show an image
-				Rectangle imgRect = new Rectangle(2 + this._borderWidth, 2 + this._borderWidth, 2 + this._borderWidth + img.Width, 2 + this._borderWidth + img.Height);
+				Rectangle imgRect = new Rectangle(2 + this._borderWidth, 2 + this._borderWidth, img.Width, img.Height);
 				pe.Graphics.DrawImage(img, imgRect, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, this._imageAttributes);
 
 				// show the title
@@ -1853,6 +1858,9 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 
                         this._brush.Dispose();
                         this._brush = null;
+
+                        this._imageAttributes.Dispose();
+                        this._imageList.Dispose();
 
                         // release the disposables
                         foreach (Control ctl in this.Controls)

@@ -117,6 +117,9 @@ namespace Tests
 				Assert.ThrowsAny<System.Exception>(() => p.Dialog.Filter = "Text|*.txt|Odd");
 				Assert.Equal("Modules|*.mod;*.sys|All files|*.*", p.Dialog.Filter);
 				Assert.Equal(2, combo.Items.Count);
+				p.Dialog.UseFilter = false;
+				p.Dialog.ShowMe(p.Screen);
+				Assert.Equal(new[] { "a.mod", "b.txt", "c.SYS" }, p.Items);
 			}
 		}
 
