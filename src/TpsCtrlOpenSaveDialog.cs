@@ -769,8 +769,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						// Turns a pattern into a suffix, e.g. "*.mod" becomes ".MOD". "*.*"
 						// becomes ".", which matches every file.
 						string extension = currFilter.Replace("*", " ").Trim().ToUpper();
-						string fileName2UpCase = fileName.ToUpper();
-						if (fileName2UpCase.EndsWith(extension) || extension == ".")
+						if (fileName.ToUpper().EndsWith(extension) || extension == ".")
 						{
 							isFileTypeOfFilterType = true;
 							break;
@@ -1294,7 +1293,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			try
 			{
 				// The cast fails for device entries, and the exception helper handles that.
-				this._selDclFileInfo = (DclFileInfo)((DRAVEVIO.Robotics.Tps.Windows.Forms.ListView) this._listView).SelectedItem.Tag;
+				this._selDclFileInfo = (DclFileInfo)this._listView.SelectedItem.Tag;
 				if (this._selDclFileInfo.Type != FileType.Undefined)
 				{
 					this._textTarget = AlphapadTextTargets.RenameFileOnRC;
@@ -1316,7 +1315,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 		{
 			try
 			{
-				this._selDclFileInfo = (DclFileInfo)((DRAVEVIO.Robotics.Tps.Windows.Forms.ListView) this._listView).SelectedItem.Tag;
+				this._selDclFileInfo = (DclFileInfo)this._listView.SelectedItem.Tag;
 				if (this._selDclFileInfo.Type == FileType.Directory)
 				{
 					GTPUMessageBox.Show(this, new MessageBoxEventHandler(this._OnDeleteAnswer), 
