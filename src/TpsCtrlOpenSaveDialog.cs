@@ -399,27 +399,27 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 		{
 			try
 			{
-				int doTraverseDirectory = 0;
+				int traverseError = 0;
 				string oldCurrDir = this._dclFileSystem.CurrentDirectory;
 
 				if (this._initialDir != string.Empty)
 				{
 					// try to traverse topdown the initial directory
-					doTraverseDirectory = this._TraverseDirectory(this._initialDir);
+					traverseError = this._TraverseDirectory(this._initialDir);
 				}
 				else
 				{
 					// try to traverse down the current directory
-					doTraverseDirectory = this._TraverseDirectory(oldCurrDir);
+					traverseError = this._TraverseDirectory(oldCurrDir);
 				}
 
-				if (doTraverseDirectory != 0)
+				if (traverseError != 0)
 				{
 					// error, try to traverse up from the current dir
-					doTraverseDirectory = this._TraverseDirectory(oldCurrDir);
+					traverseError = this._TraverseDirectory(oldCurrDir);
 				}
 
-				if (doTraverseDirectory != 0)
+				if (traverseError != 0)
 				{
 					// fatal error
 					GTPUMessageBox.Show(newParent, new MessageBoxEventHandler(this._onMajorFault), this._tpsRM.GetString("COMMON_TXT_FDLERRREADDIR") + oldCurrDir);
@@ -955,7 +955,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			try
 			{
 				// Close the dialog
-				this._OnCmdBarItemFourClick(null, null);
+				this._OnCancelClick(null, null);
 			}
 			catch (Exception ex)
 			{
@@ -1020,11 +1020,11 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 		}
 
 		/// <summary>
-		/// Event handler for command bar item 0 click.
+		/// Event handler for command bar new folder click.
 		/// </summary>
 		/// <param name="sender">Sender.</param>
 		/// <param name="ce">Event arguments.</param>
-		private void _OnCmdBarItemZeroClick(object sender, System.EventArgs ce)
+		private void _OnNewFolderClick(object sender, System.EventArgs ce)
 		{
 			try
 			{
@@ -1033,16 +1033,16 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			}
 			catch (Exception ex)
 			{
-				ExceptionHelp.HandleException(this, "_OnCmdBarItemZeroClick", ex);
+				ExceptionHelp.HandleException(this, "_OnNewFolderClick", ex);
 			}
 		}
 
 		/// <summary>
-		/// Event handler for command bar item 1 click.
+		/// Event handler for command bar up click.
 		/// </summary>
 		/// <param name="sender">Sender.</param>
 		/// <param name="ce">Event arguments.</param>
-		private void _OnCmdBarItemOneClick(object sender, System.EventArgs ce)
+		private void _OnUpClick(object sender, System.EventArgs ce)
 		{
 			try
 			{
@@ -1062,16 +1062,16 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			}
 			catch (Exception ex)
 			{
-				ExceptionHelp.HandleException(this, "_OnCmdBarItemOneClick", ex);
+				ExceptionHelp.HandleException(this, "_OnUpClick", ex);
 			}
 		}
 
 		/// <summary>
-		/// Event handler for command bar item 2 click.
+		/// Event handler for command bar enter name click.
 		/// </summary>
 		/// <param name="sender">Sender.</param>
 		/// <param name="ce">Event arguments.</param>
-		private void _OnCmdBarItemTwoClick(object sender, System.EventArgs ce)
+		private void _OnEnterNameClick(object sender, System.EventArgs ce)
 		{
 			try
 			{
@@ -1081,16 +1081,16 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			}
 			catch (Exception ex)
 			{
-				ExceptionHelp.HandleException(this, "_OnCmdBarItemTwoClick", ex);
+				ExceptionHelp.HandleException(this, "_OnEnterNameClick", ex);
 			}
 		}
 
 		/// <summary>
-		/// Event handler for command bar item 3 click.
+		/// Event handler for command bar OK click.
 		/// </summary>
 		/// <param name="sender">Sender.</param>
 		/// <param name="ce">Event arguments.</param>
-		private void _OnCmdBarItemThreeClick(object sender, System.EventArgs ce)
+		private void _OnOkClick(object sender, System.EventArgs ce)
 		{
 			try
 			{
@@ -1142,16 +1142,16 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			}
 			catch (Exception ex)
 			{
-				ExceptionHelp.HandleException(this, "_OnCmdBarItemThreeClick", ex);
+				ExceptionHelp.HandleException(this, "_OnOkClick", ex);
 			}
 		}
 
 		/// <summary>
-		/// Event handler for command bar item 4 click.
+		/// Event handler for command bar cancel click.
 		/// </summary>
 		/// <param name="sender">Sender.</param>
 		/// <param name="ce">Event arguments.</param>
-		private void _OnCmdBarItemFourClick(object sender, System.EventArgs ce)
+		private void _OnCancelClick(object sender, System.EventArgs ce)
 		{
 			try
 			{
@@ -1175,7 +1175,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 			}
 			catch (Exception ex)
 			{
-				ExceptionHelp.HandleException(this, "_OnCmdBarItemFourClick", ex);
+				ExceptionHelp.HandleException(this, "_OnCancelClick", ex);
 			}
 		}
 
@@ -1722,9 +1722,9 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 				this._listView.ItemActivate += new EventHandler(this._OnListviewItemClick);
 				this._listView.ShowSelection = true;
 
-				int columWidths = this._listView.Width / 2;
-				this._listView.Columns.Add(this._tpsRM.GetString("COMMON_TXT_FDLGHEADERNAME"), columWidths, HorizontalAlignment.Left);
-				this._listView.Columns.Add(this._tpsRM.GetString("COMMON_TXT_FDLGHEADERTYPE"), columWidths, HorizontalAlignment.Left);
+				int columnWidth = this._listView.Width / 2;
+				this._listView.Columns.Add(this._tpsRM.GetString("COMMON_TXT_FDLGHEADERNAME"), columnWidth, HorizontalAlignment.Left);
+				this._listView.Columns.Add(this._tpsRM.GetString("COMMON_TXT_FDLGHEADERTYPE"), columnWidth, HorizontalAlignment.Left);
 
 				this.Controls.Add(this._listView);
 			}
@@ -1763,30 +1763,30 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 				DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem mi = new DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem();
 				// show new directory image
 				mi.Image = this._tpsRM.GetImage("TpsOpenSaveNew.png");
-				mi.Click += new EventHandler(this._OnCmdBarItemZeroClick);
+				mi.Click += new EventHandler(this._OnNewFolderClick);
 				mMenu.MenuItems.Add(mi);
 
 				// second button
 				mi = new DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem();
 				// show one level up image
 				mi.Image = this._tpsRM.GetImage("TpsOpenSaveUp.png");
-				mi.Click += new EventHandler(this._OnCmdBarItemOneClick);
+				mi.Click += new EventHandler(this._OnUpClick);
 				mMenu.MenuItems.Add(mi);
 
 				// third button
 				mi = new DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem(this._tpsRM.GetString("COMMON_TXT_FDLGABC"));
-				mi.Click += new EventHandler(this._OnCmdBarItemTwoClick);
+				mi.Click += new EventHandler(this._OnEnterNameClick);
 				mi.Enabled = (this._mode == TpsCtrlOpenSaveDialogModes.SaveFileMode);
 				mMenu.MenuItems.Add(mi);
 
 				// fourth button
 				mi = new DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem(this._tpsRM.GetString("COMMON_TXT_OK"));
-				mi.Click += new EventHandler(this._OnCmdBarItemThreeClick);
+				mi.Click += new EventHandler(this._OnOkClick);
 				mMenu.MenuItems.Add(mi);
 
 				// fifth button
 				mi = new DRAVEVIO.Robotics.Tps.Windows.Forms.MenuItem(this._tpsRM.GetString("COMMON_TXT_CANCEL"));
-				mi.Click += new EventHandler(this._OnCmdBarItemFourClick);
+				mi.Click += new EventHandler(this._OnCancelClick);
 				mMenu.MenuItems.Add(mi);
 
 				this._cmdBar.Menu = mMenu;
