@@ -7,7 +7,7 @@ using Modes = DRAVEVIO.Robotics.Tps.Controls.TpsCtrlOpenSaveDialog.TpsCtrlOpenSa
 
 namespace Tests
 {
-	public class JobTests
+	public class OpenSaveDialogTests
 	{
 		[Fact]
 		public void OpenAFile()
@@ -165,8 +165,8 @@ namespace Tests
 				{
 					DRAVEVIO.Robotics.Dcl.StorageDeviceInfo device = (DRAVEVIO.Robotics.Dcl.StorageDeviceInfo)item.Tag;
 					Assert.Equal(device.Enabled, item.Enabled);
-					Assert.Equal(JobTests.DeviceText(device.Type), item.SubItems[0]);
-					Assert.Equal(JobTests.DeviceIcon(device.Type, device.Enabled), item.ImageIndex);
+					Assert.Equal(OpenSaveDialogTests.DeviceText(device.Type), item.SubItems[0]);
+					Assert.Equal(OpenSaveDialogTests.DeviceIcon(device.Type, device.Enabled), item.ImageIndex);
 				}
 				p.Click("/");
 				Assert.Contains(p.Dir.Split('/')[1], p.Items);
